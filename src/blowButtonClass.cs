@@ -99,6 +99,8 @@ public class blowButtonClass : MonoBehaviour, ITouchable {
 				{
 					thisAudios [1].Stop ();
 
+					blowGum = false;
+
 					this.gameObject.SetActive (false);
 
 					DestroyImmediate (gumball);
