@@ -54,7 +54,8 @@ public class ingredientsGumSelectClass : MonoBehaviour
 			nameOfActiveChocolate = "EggNog";
 		}
 			
-		GameObject initialObject = transform.Find(nameOfActiveChocolate).gameObject;
+		Transform foundChild = transform.Find(nameOfActiveChocolate);
+		GameObject initialObject = foundChild != null ? foundChild.gameObject : null;
 
 		if (initialObject == null) 
 		{

@@ -59,6 +59,11 @@ static class play
 		return (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
 	}
 
+	public static void near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", got " + actual);
+	}
+
 	public static void frames(int count)
 	{
 		for (int i = 0; i < count; i++) Host.Frame();
