@@ -23,7 +23,7 @@ public class levelSelectCreationClass : MonoBehaviour
 	public GameObject titleText;
 
 	int worldID;
-	int numberOfLevels;
+	public int numberOfLevels;
 	int currentLevels;
 	int currentPage;
 	public static int activePage;

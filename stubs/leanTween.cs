@@ -46,7 +46,7 @@ public class LTDescr
             begun = true;
         }
         float progress = time <= 0f ? 1f : Math.Min((passed - delay) / time, 1f);
-        write(gameObject.transform, Vector3.Lerp(from, to, ease(progress)));
+        write(gameObject.transform, progress < 1f ? Vector3.Lerp(from, to, ease(progress)) : to);
         if (progress < 1f) return false;
         onComplete?.Invoke();
         if (destroyOnComplete) UnityEngine.Object.Destroy(gameObject);

@@ -15,6 +15,7 @@ static class play
 		globalScript.gumMachineChosen = "";
 		globalScript.mixState = globalScript.gumballState = null;
 		globalScript.currentGumball = null;
+		machineSelectClass.childIsFocused = levelSelectCreationClass.childIsFocused = false;
 		fullScreenAd.requested = 0;
 		appStore.clear();
 		PlayerPrefs.DeleteAll();
