@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on the camera of each scene and hands the pointer to the ITouchable under it. The object
-/// pressed becomes FocusObject and gets the moves and the release until something clears it.
+/// pressed becomes FocusObject and gets the moves and the release until something clears it or a
+/// new press starts.
 /// </summary>
 public class touchController : MonoBehaviour
 {
@@ -22,6 +23,7 @@ public class touchController : MonoBehaviour
 
 		if (Input.GetMouseButtonDown(0))
 		{
+			FocusObject = null;
 			ITouchable touched = touchableAt(touchPosition);
 
 			if (touched != null)

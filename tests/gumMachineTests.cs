@@ -103,4 +103,22 @@ public class gumMachineTests
 			Assert.Equal(1, fullScreenAd.requested);
 		}
 	}
+
+	[Fact]
+	public void aTapOnTheBackgroundDoesNotReleaseABusyButtonLater()
+	{
+		Vector3 background = new Vector3(0f, 4f, 0f);
+		machine();
+		tapAndWait(coinAt, "canChew");
+		play.tap(buttonAt);
+		tapAndWait(buttonAt, "canBlow");
+		play.tap(background);
+		play.tap(buttonAt);
+		tapAndWait(buttonAt, "done");
+		play.tap(background);
+		tapAndWait(coinAt, "canChew");
+		play.frames(300);
+		Assert.Equal(Vector3.one, globalScript.currentGumball.transform.localScale);
+		Assert.Equal("canChew", globalScript.gumballState);
+	}
 }
