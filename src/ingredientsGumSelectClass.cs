@@ -128,7 +128,7 @@ public class ingredientsGumSelectClass : MonoBehaviour
 		} else if (globalScript.mixState == "startMixing") {
 
 			Vector3 angles = Vector3.back * 90;
-			angles.z -= mixSpoon.transform.rotation.z;
+			angles.z -= mixSpoon.transform.localEulerAngles.z;
 			mixSpoon.transform.Rotate (angles);
 
 			oldMixSpoonPos = mixSpoon.transform.position;
@@ -196,7 +196,7 @@ public class ingredientsGumSelectClass : MonoBehaviour
 
 						DestroyImmediate (mixSpoon);
 						Vector3 angles = Vector3.back * 90;
-						angles.z -= scoopSpoon.transform.rotation.z;
+						angles.z -= scoopSpoon.transform.localEulerAngles.z;
 
 						// Angle of 117 degrees at which the scoop spoon rests over the pan.
 						float angleToStop = 180 - 63;

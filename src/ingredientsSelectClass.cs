@@ -138,7 +138,7 @@ public class ingredientsSelectClass : MonoBehaviour
         else if (globalScript.mixState == "startMixing")
         {
             var rotate = Vector3.back * 90;
-            rotate.z -= mixSpoon.transform.rotation.z;
+            rotate.z -= mixSpoon.transform.localEulerAngles.z;
             mixSpoon.transform.Rotate(rotate);
             oldMixSpoonPos = mixSpoon.transform.position;
             LeanTween.rotateZ(mixSpoon, 0f, .5f).setEaseOutQuad();
@@ -188,7 +188,7 @@ public class ingredientsSelectClass : MonoBehaviour
                     touchController.FocusObject = null;
                     DestroyImmediate(mixSpoon);
                     var rotate = Vector3.back * 90;
-                    rotate.z -= scoopSpoon.transform.rotation.z;
+                    rotate.z -= scoopSpoon.transform.localEulerAngles.z;
                     // Fixed resting angle for the scoop spoon in degrees.
                     float rotateEnd = 117;
                     if (!stopAferPan)

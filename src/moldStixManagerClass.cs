@@ -150,7 +150,7 @@ public class moldStixManagerClass : MonoBehaviour
 				// From 1.4 s to 1.8 s each spread shifts 1.5 right and narrows to near-zero width,
 				// so it looks pushed off by the scraper.
 				LeanTween.scaleX(spread, 0.0001f, 0.4f).setDelay(1.4f).setOnComplete(doneScraping);
-				LeanTween.moveX(spread2, spread.transform.position.x + 1.5f, 0.4f).setDelay(1.4f);
+				LeanTween.moveX(spread2, spread2.transform.position.x + 1.5f, 0.4f).setDelay(1.4f);
 				LeanTween.scaleX(spread2, 0.0001f, 0.4f).setDelay(1.4f).setOnComplete(doneScraping);
 
 			}

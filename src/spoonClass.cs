@@ -48,15 +48,13 @@ public class spoonClass : MonoBehaviour, ITouchable
         }
         GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f);
         touchController.FocusObject = null;
-        // LeanTween.move uses world coordinates, but startPosition was taken as a local position.
-        // They only match while the parent adds no offset.
         LeanTween.move(gameObject, startPosition, .5f);
         return false;
     }
 
     void Start()
     {
-        startPosition = transform.localPosition;
+        startPosition = transform.position;
         startPosition.x = 0;
     }
 }

@@ -99,7 +99,10 @@ public class chocolateKitchenTests
 	public void spoonFollowsTheDragAndGlidesBackToTheMiddle()
 	{
 		play.newScene();
-		GameObject spoon = play.sprite("spoon", new Vector3(3f, 2f, 0f), collider: true, audios: 1);
+		// Under a parent lowered by 3, so a local start point would send it back too high.
+		Transform group = new GameObject("group").transform;
+		group.position = new Vector3(0f, -3f, 0f);
+		GameObject spoon = play.sprite("spoon", new Vector3(3f, 2f, 0f), parent: group, collider: true, audios: 1);
 		spoon.AddComponent<spoonClass>();
 		play.frames(1);
 		play.pointer(new Vector3(3f, 2f, 0f), true);
