@@ -119,7 +119,7 @@ public class ingredientsSelectClass : MonoBehaviour
         finalPanObject.transform.position = movespotPan;
         // Child 0 of the final pan must carry the drop collider, and child 1 must be the chocolate
         // that grows.
-        finalPanCollider = finalPanObject.transform.GetChild(0).GetComponent<Collider2D>() as Collider2D;
+        finalPanCollider = finalPanObject.transform.GetChild(0).GetComponent<Collider2D>();
         finalPanChocolate = finalPanObject.transform.GetChild(1).gameObject;
         instructionsText.changeText("Drag and drop to\nmix the ingredients!");
     }
