@@ -78,9 +78,9 @@ public class ingredientsSelectClass : MonoBehaviour
         // and there must be at least as many entries as children.
         for (int i = 0; i < transform.childCount; i++)
         {
-            GameObject childObject2 = transform.GetChild(i).gameObject;
-            childObject2.SetActive(false);
-            if (childObject2 == childObject)
+            GameObject child = transform.GetChild(i).gameObject;
+            child.SetActive(false);
+            if (child == childObject)
             {
                 activeMeltedChocolate = meltedIngredients[i];
             }
@@ -93,8 +93,8 @@ public class ingredientsSelectClass : MonoBehaviour
         }
         for (int i = 0; i < finalPanGroup.transform.childCount; i++)
         {
-            var childObject2 = finalPanGroup.transform.GetChild(i).gameObject;
-            childObject2.SetActive(false);
+            var panChild = finalPanGroup.transform.GetChild(i).gameObject;
+            panChild.SetActive(false);
         }
         childObject.SetActive(true);
         finalPanObject.SetActive(true);
@@ -107,9 +107,9 @@ public class ingredientsSelectClass : MonoBehaviour
         LeanTween.moveX(childObject, 0, 1f).setEaseOutQuad();
         for (int i = 0; i < childObject.transform.childCount; i++)
         {
-            GameObject childObject3 = childObject.transform.GetChild(i).gameObject;
-            childObject3.transform.Rotate(Vector3.back * 90);
-            LeanTween.rotateZ(childObject3, 0f, 1f).setEaseOutQuad();
+            GameObject ingredient = childObject.transform.GetChild(i).gameObject;
+            ingredient.transform.Rotate(Vector3.back * 90);
+            LeanTween.rotateZ(ingredient, 0f, 1f).setEaseOutQuad();
         }
         activeChild = childObject;
         var movespotPan = finalPanObject.transform.position;
@@ -236,10 +236,10 @@ public class ingredientsSelectClass : MonoBehaviour
                 chocolateBlob.transform.localScale = new Vector3(.25f, .25f, 1);
                 Vector3 blobMovePos = scoopSpoon.transform.GetChild(0).position;
                 chocolateBlob.transform.position = blobMovePos;
-                Vector3 activeSprinkleScale = activeMeltedObj.transform.localScale;
-                activeSprinkleScale.x -= .05f;
-                activeSprinkleScale.y -= .05f;
-                activeMeltedObj.transform.localScale = activeSprinkleScale;
+                Vector3 meltedScale = activeMeltedObj.transform.localScale;
+                meltedScale.x -= .05f;
+                meltedScale.y -= .05f;
+                activeMeltedObj.transform.localScale = meltedScale;
             }
             else if (scoopSpoon.transform.childCount == 2)
             {
