@@ -163,7 +163,7 @@ public class coinClass : MonoBehaviour, ITouchable {
 		} 
 		else if (state == "dropGumball") 
 		{
-			GameObject gumScript = globalScript.currentGumball;
+			GameObject currentGumball = globalScript.currentGumball;
 
 			Vector3 newGumPos = lever.transform.position;
 			newGumPos.y -= 2;
@@ -172,10 +172,10 @@ public class coinClass : MonoBehaviour, ITouchable {
 
 			// MoveTowards lands exactly on the target, so exact equality ends the drop; the
 			// gumball also grows back to its prefab scale as it falls.
-			if (!Vector3.Equals (gumScript.transform.position, newGumPos)) 
+			if (!Vector3.Equals (currentGumball.transform.position, newGumPos)) 
 			{
-				gumScript.transform.localScale = Vector3.MoveTowards(gumScript.transform.localScale, gumBaseScale, step * 2);
-				gumScript.transform.position = Vector3.MoveTowards(gumScript.transform.position, newGumPos, step);
+				currentGumball.transform.localScale = Vector3.MoveTowards(currentGumball.transform.localScale, gumBaseScale, step * 2);
+				currentGumball.transform.position = Vector3.MoveTowards(currentGumball.transform.position, newGumPos, step);
 			}
 			else 
 			{
@@ -186,18 +186,18 @@ public class coinClass : MonoBehaviour, ITouchable {
 		}
 		else if (state == "rollGumball") 
 		{
-			GameObject gumScript = globalScript.currentGumball;
+			GameObject currentGumball = globalScript.currentGumball;
 
 			Vector3 newGumPos = lever.transform.position;
-			newGumPos.y = gumScript.transform.position.y;
+			newGumPos.y = currentGumball.transform.position.y;
 			// Rolls the gumball sideways to x = 0 at its current height.
 			newGumPos.x = 0;
 
 			float step = 3 * Time.deltaTime;
 
-			if (!Vector3.Equals (gumScript.transform.position, newGumPos)) 
+			if (!Vector3.Equals (currentGumball.transform.position, newGumPos)) 
 			{
-				gumScript.transform.position = Vector3.MoveTowards(gumScript.transform.position, newGumPos, step);
+				currentGumball.transform.position = Vector3.MoveTowards(currentGumball.transform.position, newGumPos, step);
 			}
 			else 
 			{
