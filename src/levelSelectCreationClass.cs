@@ -122,14 +122,14 @@ public class levelSelectCreationClass : MonoBehaviour
 				levelObject.transform.localPosition = newPosition;
 
 				// A level counts as open when its PlayerPrefs key holds 1; level 1 is always open.
-				int base1Open = PlayerPrefs.GetInt ("world" + worldID + "level" + (currentLevels + 1));
+				int levelOpen = PlayerPrefs.GetInt ("world" + worldID + "level" + (currentLevels + 1));
 
 				if ((currentLevels + 1) == 1) 
 				{
-					base1Open = 1;
+					levelOpen = 1;
 				}
 
-				if (base1Open == 1) 
+				if (levelOpen == 1) 
 				{
 					Transform textChild = levelObject.transform.GetChild(0);
 
