@@ -87,8 +87,8 @@ public class moldStixManagerClass : MonoBehaviour
 
 		if (state == "waitingforbowl")
 		{
-			Vector3 thisTransformPosition = bowl.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = bowl.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -109,8 +109,8 @@ public class moldStixManagerClass : MonoBehaviour
 			}
 		}
 		if (state == "waitingforchocobowl") {
-			Vector3 thisTransformPosition = bowl2.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = bowl2.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -130,8 +130,8 @@ public class moldStixManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingforscraper")
 		{
-			Vector3 thisTransformPosition = scraper.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = scraper.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				// State is cleared first, so later frames skip this branch while the scrape plays.

@@ -68,8 +68,8 @@ public class moldWaferManagerClass : MonoBehaviour
 
 		if (state == "waitingfornut1")
 		{
-			Vector3 thisTransformPosition = nut1.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = nut1.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -91,8 +91,8 @@ public class moldWaferManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingfornut2")
 		{
-			Vector3 thisTransformPosition = nut2.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = nut2.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -111,8 +111,8 @@ public class moldWaferManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingfornut3")
 		{
-			Vector3 thisTransformPosition = nut3.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = nut3.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -131,8 +131,8 @@ public class moldWaferManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingfornut4")
 		{
-			Vector3 thisTransformPosition = nut4.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = nut4.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -153,8 +153,8 @@ public class moldWaferManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingforbowl")
 		{
-			Vector3 thisTransformPosition = bowl.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = bowl.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -176,8 +176,8 @@ public class moldWaferManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingforscraper")
 		{
-			Vector3 thisTransformPosition = scraper.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = scraper.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				state = "";

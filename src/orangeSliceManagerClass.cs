@@ -57,8 +57,8 @@ public class orangeSliceManagerClass : MonoBehaviour
 
 		if (state == "waitingforknife1")
 		{
-			Vector3 thisTransformPosition = knife1.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = knife1.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -79,8 +79,8 @@ public class orangeSliceManagerClass : MonoBehaviour
 		}
 		else if (state == "waitingforknife2")
 		{
-			Vector3 thisTransformPosition = knife2.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = knife2.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;

@@ -92,8 +92,8 @@ public class roundsManagerClass : MonoBehaviour
 
 		if (state == "waitingforbowl")
 		{
-			Vector3 thisTransformPosition = bowl.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = bowl.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			// The Vector2 becomes a Vector3 with z 0, so the mold bounds must include z 0 for any
 			// drop to register.
 			if (thisBounds.Contains(touchedPos))
@@ -126,8 +126,8 @@ public class roundsManagerClass : MonoBehaviour
 		//	BOWL TO BOWL
 		else if (state == "waitingForFluff")
 		{
-			Vector3 thisTransformPosition = fluff.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = fluff.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
@@ -155,8 +155,8 @@ public class roundsManagerClass : MonoBehaviour
 		//	BOWL TO BOWL
 		else if (state == "waitingforbowl2")
 		{
-			Vector3 thisTransformPosition = bowl2.transform.position;
-			Vector2 touchedPos = new Vector2(thisTransformPosition.x, thisTransformPosition.y);
+			Vector3 itemPosition = bowl2.transform.position;
+			Vector2 touchedPos = new Vector2(itemPosition.x, itemPosition.y);
 			if (thisBounds.Contains(touchedPos))
 			{
 				touchController.FocusObject = null;
